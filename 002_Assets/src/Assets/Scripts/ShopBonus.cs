@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class ShopBonus : MonoBehaviour
+{
+		public TextMesh Bonus1;
+		public TextMesh Bonus2;
+		public TextMesh Bonus3;
+		public TextMesh Bonus4;
+		public TextMesh Bonus5;
+
+	// Use this for initialization
+	void Start ()
+	{
+				Bonus1.text = "+" + RankBonus (1);
+				Bonus2.text = "+" + RankBonus (2);
+				Bonus3.text = "+" + RankBonus (3);
+				Bonus4.text = "+" + RankBonus (4);
+				Bonus5.text = "+" + RankBonus (5);
+	}
+
+		private int RankBonus(int bundle){
+			int pistolCompensationMultiplier = 1 + PlayerPrefs.GetInt("mediumLevel") + PlayerPrefs.GetInt("proLevel") + PlayerPrefs.GetInt("proplusLevel") + PlayerPrefs.GetInt("masterLevel");
+			switch(bundle){
+				case 1: return 60 * pistolCompensationMultiplier;
+				case 2: return 120 * pistolCompensationMultiplier;
+				case 3: return 200 * pistolCompensationMultiplier;
+				case 4: return 600 * pistolCompensationMultiplier;
+				case 5: return 1200 * pistolCompensationMultiplier;
+			}
+			return 0;
+		}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ErrorListPosition : MonoBehaviour {
+
+	public int position;
+	public string[] results;
+}
