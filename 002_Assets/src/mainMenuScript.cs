@@ -115,6 +115,14 @@ public class mainMenuScript : MonoBehaviour {
 			PlayerPrefs.SetInt("season", 0);
 	}
 
+	//LockScript: the three top points touched at once open every difficulty grade
+	void OpenLock () {
+		PlayerPrefs.SetInt ("mediumLevel", 1);
+		PlayerPrefs.SetInt ("proLevel", 1);
+		PlayerPrefs.SetInt ("proplusLevel", 1);
+		PlayerPrefs.SetInt ("masterLevel", 1);
+	}
+
 	void Update () {
 		string rank = CheckHighestRank();
 		Username.text = PlayerPrefs.GetString("Username") + "  (" + rank + ")";

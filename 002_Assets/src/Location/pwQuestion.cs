@@ -43,6 +43,25 @@ public class pwQuestion : MonoBehaviour {
 	}
 
 	public void SubmitName(string pw){
+		string password = defaultPW;
+		if(PlayerPrefs.HasKey("Password")){
+			password = System.Text.Encoding.UTF8.GetString(System.Convert.FromBase64String(PlayerPrefs.GetString("Password")));
+		}
+		if(pw == password){
+			pwInvalidNotifier.gameObject.SetActive(false);
+			ResetButton.gameObject.SetActive(true);
+			PWChangeButton.gameObject.SetActive(true);
+			MailButton.gameObject.SetActive(true);
+			MailChangeButton.gameObject.SetActive(true);
+			LangChangeButton.gameObject.SetActive(true);
+		}else{
+			pwInvalidNotifier.gameObject.SetActive(true);
+			if(PlayerPrefs.GetInt("SelectedLanguage") == 0){
+				pwInvalidNotifier.text = "Wrong password.";
+			}else{
+				pwInvalidNotifier.text = "Väärä salasana.";
+			}
+		}
 	}
 
 	void OnApplicationQuit()

@@ -3,6 +3,9 @@ using UnityEngine;
 [System.Serializable]
 public partial class MoveTextBody : MonoBehaviour
 {
+	public float padding;
+	public Transform movable;
+
 	public MoveTextBody ()
 	{
 	}

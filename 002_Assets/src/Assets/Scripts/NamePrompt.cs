@@ -93,6 +93,8 @@ public class NamePrompt : MonoBehaviour
 				NameValidationResult result = Utils.CheckNameLegality (name);
 				NameValidationResult resultPhone = Utils.CheckPhoneLegality (phone);
 				if (result == NameValidationResult.Ok && resultPhone == NameValidationResult.Ok) {
+						PlayerPrefs.SetString ("Username", name);
+						Application.LoadLevel ("mainMenu");
 				} else {
 						if (result != NameValidationResult.Ok) {
 								nameInvalidNotifier.gameObject.SetActive (true);	

@@ -1,4 +1,7 @@
 using UnityEngine;
+using System;
+using System.Net;
+using System.Net.Mail;
 
 public class SettingsMenu : MonoBehaviour
 {
@@ -8,6 +11,9 @@ public class SettingsMenu : MonoBehaviour
 		public TextMesh ShotgunPrice;
 
 		public Transform PopUpInfo;
+
+		public Transform nameChange;
+		public Transform[] PopUps;
 
 		public bool showPopup;
 		float popupTimer;
@@ -47,6 +53,46 @@ public class SettingsMenu : MonoBehaviour
 
 		void HandleGuiTouch ()
 		{		
+		}
+
+		void ChangeName ()
+		{
+				nameChange.gameObject.SetActive (true);
+		}
+
+		void ClosePopUps ()
+		{
+				foreach (Transform popUp in PopUps) {
+						popUp.gameObject.SetActive (false);
+				}
+		}
+
+		//mails the personal results from the server account to the receiver
+		void SendEmail ()
+		{
+				string receiver = PlayerPrefs.GetString ("email");
+				string server = PlayerPrefs.GetString ("mainEmail");
+				if (receiver == string.Empty || server == string.Empty) {
+						return;
+				}
+
+				string body = string.Empty;
+				string[] resultsEntries = PlayerPrefs.GetString ("personalResults").Split (';');
+				for (int i = 0; i < resultsEntries.Length && resultsEntries [0] != string.Empty; i++) {
+						string[] results = resultsEntries [i].Split (':');
+						body += Locale.GetStringByKey ("LEVEL") + " " + (i + 1) + "\t" + results [0] + "\t" + Counter.TimeConverter (results [1]) + "\t" + results [2] + "\t" + results [3] + "\t" + results [4] + "\n";
+				}
+
+				string password = System.Text.Encoding.UTF8.GetString (Convert.FromBase64String (PlayerPrefs.GetString ("mainEmailPW")));
+				string host = PlayerPrefs.GetString ("smtpHost", "smtp." + server.Substring (server.IndexOf ('@') + 1));
+				try {
+						SmtpClient client = new SmtpClient (host, PlayerPrefs.GetInt ("smtpPort", 587));
+						client.EnableSsl = PlayerPrefs.GetInt ("smtpSsl", 1) == 1;
+						client.Credentials = new NetworkCredential (server, password);
+						client.Send (new MailMessage (server, receiver, PlayerPrefs.GetString ("Username") + " " + Locale.GetStringByKey ("RESULTS"), body));
+				} catch (Exception e) {
+						Debug.LogWarning ("Sending results failed: " + e.Message);
+				}
 		}
 
 		void OnGUI ()

@@ -1,0 +1,5 @@
+public static class GunType
+{
+	public const int Machinegun = 1;
+	public const int Shotgun = 2;
+}

@@ -1,0 +1,91 @@
+// Stand-in for the OpenIAB billing plug-in (OnePF), with only the members IAPManager calls. Not the plug-in's code.
+// It answers unpaid: billing is not supported and every purchase fails. Only a test's own call to AnswerPaid
+// switches it to a store that supports billing, sells the SKU asked for and consumes it.
+using System;
+using System.Collections.Generic;
+
+namespace OnePF
+{
+	public enum OptionsVerifyMode { VERIFY_EVERYTHING, VERIFY_SKIP, VERIFY_ONLY_KNOWN }
+
+	public class Options
+	{
+		public bool checkInventory;
+		public OptionsVerifyMode verifyMode;
+	}
+
+	public class Purchase
+	{
+		public string Sku;
+		public override string ToString () { return "Purchase: " + Sku; }
+	}
+
+	public class SkuDetails
+	{
+		public string Title, Description, Price;
+	}
+
+	public class Inventory
+	{
+		internal Dictionary<string, Purchase> purchases = new Dictionary<string, Purchase> ();
+		public Purchase GetPurchase (string sku) { Purchase p; return purchases.TryGetValue (sku, out p) ? p : null; }
+		public SkuDetails GetSkuDetails (string sku) { return new SkuDetails { Title = sku, Description = sku, Price = string.Empty }; }
+	}
+
+	public static class OpenIAB_Android { public const string STORE_GOOGLE = "com.google.play"; }
+	public static class OpenIAB_iOS { public const string STORE = "appstore"; }
+	public static class OpenIAB_WP8 { public const string STORE = "wp8"; }
+
+	public static class OpenIABEventManager
+	{
+		public static event Action billingSupportedEvent;
+		public static event Action<string> billingNotSupportedEvent;
+		public static event Action<Inventory> queryInventorySucceededEvent;
+		public static event Action<string> queryInventoryFailedEvent;
+		public static event Action<Purchase> purchaseSucceededEvent;
+		public static event Action<int, string> purchaseFailedEvent;
+		public static event Action<Purchase> consumePurchaseSucceededEvent;
+		public static event Action<string> consumePurchaseFailedEvent;
+
+		internal static void Init (bool paid)
+		{
+			if (paid) billingSupportedEvent?.Invoke ();
+			else billingNotSupportedEvent?.Invoke ("Billing not supported");
+		}
+		internal static void Query (bool paid)
+		{
+			if (paid) queryInventorySucceededEvent?.Invoke (new Inventory ());
+			else queryInventoryFailedEvent?.Invoke ("Billing not supported");
+		}
+		internal static void Buy (bool paid, string sku)
+		{
+			if (paid) purchaseSucceededEvent?.Invoke (new Purchase { Sku = sku });
+			else purchaseFailedEvent?.Invoke (-1, "Billing not supported");
+		}
+		internal static void Consume (bool paid, Purchase purchase)
+		{
+			if (paid) consumePurchaseSucceededEvent?.Invoke (purchase);
+			else consumePurchaseFailedEvent?.Invoke ("Billing not supported");
+		}
+	}
+
+	public static class OpenIAB
+	{
+		static bool paid;
+		static Dictionary<string, string> skus = new Dictionary<string, string> ();
+
+		public static void AnswerPaid (bool value) { paid = value; }
+		public static IList<string> Consumed = new List<string> ();
+
+		public static void mapSku (string sku, string storeName, string storeSku) { skus [storeName + "/" + sku] = storeSku; }
+		public static void init (Options options) { OpenIABEventManager.Init (paid); }
+		public static void queryInventory (string[] skus) { OpenIABEventManager.Query (paid); }
+		public static void purchaseProduct (string sku) { OpenIABEventManager.Buy (paid, sku); }
+		public static void consumeProduct (Purchase purchase)
+		{
+			if (paid) Consumed.Add (purchase.Sku);
+			OpenIABEventManager.Consume (paid, purchase);
+		}
+		public static void unbindService () { }
+	}
+}
