@@ -38,19 +38,19 @@ namespace UnityEngine
 		static GUISkin current = new GUISkin (), standard = current;
 		static Vector2 offset;
 		static bool used;
-		static int controls;
-		static string nextName, focused = string.Empty;
+		static int controls, focused = -1;
+		static string nextName, focusedName = string.Empty;
 		internal static string typed = string.Empty;
 
 		public static GUISkin skin { get { return current; } set { current = value ?? standard; } }
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
 		public static Color contentColor { get; set; }
 
-		internal static void Clear () { focused = typed = string.Empty; nextName = null; }
+		internal static void Clear () { focusedName = typed = string.Empty; focused = -1; nextName = null; }
 		internal static void BeginFrame () { used = false; controls = 0; offset = Vector2.zero; matrix = Matrix4x4.identity; }
 		internal static void EndFrame ()
 		{
-			if (Input.GetMouseButtonDown (0) && !used) focused = string.Empty;
+			if (Input.GetMouseButtonDown (0) && !used) { focused = -1; focusedName = string.Empty; }
 			typed = string.Empty;
 		}
 
@@ -76,16 +76,15 @@ namespace UnityEngine
 		public static void Label (Rect position, Texture image) { }
 
 		public static void SetNextControlName (string name) { nextName = name; }
-		public static string GetNameOfFocusedControl () { return focused.StartsWith ("#") ? string.Empty : focused; }
+		public static string GetNameOfFocusedControl () { return focusedName; }
 
 		public static string TextField (Rect position, string text, int maxLength)
 		{
-			string name = nextName ?? "#" + controls;
+			int id = controls++;
+			if (Press (position, false)) { focused = id; focusedName = nextName ?? string.Empty; }
 			nextName = null;
-			controls++;
-			if (Press (position, false)) focused = name;
 			text = text ?? string.Empty;
-			if (focused != name || typed == string.Empty) return text;
+			if (focused != id || typed == string.Empty) return text;
 			foreach (char c in typed)
 				text = c == '\b' ? (text.Length > 0 ? text.Substring (0, text.Length - 1) : text) : text + c;
 			typed = string.Empty;
