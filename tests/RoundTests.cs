@@ -13,6 +13,7 @@ public class RoundTests : GameTest
 {
 	static readonly Texture2D HitTexture = new Texture2D ();
 	GameObject aim, camera;
+	GunIcons icons;
 	GameObject[] targets = new GameObject[5];
 	Sprite halfDone = new Sprite ();
 
@@ -22,6 +23,7 @@ public class RoundTests : GameTest
 	// Loads pronePositionLevel or standPositionLevel with the objects their scripts look up.
 	void Round (bool prone)
 	{
+		Load (prone ? "pronePositionLevel" : "standPositionLevel");
 		Engine.Load (() => {
 			camera = Scenes.MainCamera ();
 			Component level = prone ? camera.AddComponent<pronePositionLevel> () : (Component)camera.AddComponent<standPositionLevel> ();
@@ -74,6 +76,24 @@ public class RoundTests : GameTest
 			GunSelecter selecter = Go ("etuTahtain").AddComponent<GunSelecter> ();
 			selecter.gameObject.AddComponent<MeshFilter> ();
 			selecter.machineGun = Go ("MachinegunModel").transform; selecter.shotgun = Go ("ShotgunModel").transform; selecter.rinki = Go ("Rinki").transform;
+
+			icons = Go ("GunIcons").AddComponent<GunIcons> ();
+			icons.SelectedGunIcon = Go ("SelectedGun", null, -7, -4).AddComponent<SpriteRenderer> ();
+			icons.SelectedGunIcon.gameObject.AddComponent<BoxCollider> ();
+			icons.RifleIcon = Go ("Rifle", null, -5, -4).transform; icons.MachinegunIcon = Go ("Machinegun", null, -3, -4).transform;
+			icons.ShotgunIcon = Go ("Shotgun", null, -1, -4).transform; icons.bgCollider = Go ("bgCollider").transform;
+			icons.bgCollider.position = new Vector3 (0, 0, 5);
+			icons.bgCollider.localScale = new Vector3 (20, 20, 1);
+			foreach (Transform icon in new[] { icons.RifleIcon, icons.MachinegunIcon, icons.ShotgunIcon, icons.bgCollider }) {
+				icon.gameObject.AddComponent<BoxCollider> ();
+				icon.gameObject.SetActive (false);
+			}
+			icons.rifle = new Sprite (); icons.machinegun = new Sprite (); icons.shotgun = new Sprite ();
+			ShootingGunLock locks = Go ("GunList").AddComponent<ShootingGunLock> ();
+			locks.LockMachinegun = Go ("LockMachinegun").transform;
+			locks.LockShotgun = Go ("LockShotgun").transform;
+			icons.GunList = locks.transform;
+			camera.AddComponent<DebugManager> ().GunSight = aim.GetComponent<Sight> ();
 		});
 		BulletHoleMark.count = 0;
 		Engine.Run (2.4f);
@@ -209,7 +229,7 @@ public class RoundTests : GameTest
 	[Theory]
 	[InlineData (true, 700, "mainMenu")]
 	[InlineData (true, 1200, "startAnimation")]
-	[InlineData (false, 960, "")]
+	[InlineData (false, 960, "standPositionLevel")]
 	public void PauseMenuResumesEndsOrRestarts (bool prone, float button, string level)
 	{
 		Round (prone);
@@ -220,7 +240,191 @@ public class RoundTests : GameTest
 		Engine.Frame ();
 		Assert.Equal (level, Application.loadedLevelName);
 		Assert.Equal (level == "startAnimation" ? 0 : 2, Counter.faults);
-		if (level == string.Empty)
+		if (!prone)
 			Assert.False (camera.GetComponent<standPositionLevel> ().showMenu);
+	}
+
+	[Fact]
+	public void GunListBuysALockedGunThenSelectsItAndTheMachinegunFiresWithoutReload ()
+	{
+		PlayerPrefs.SetInt ("goldCoins", 10000);
+		Round (true);
+		Press (icons.SelectedGunIcon.gameObject);
+		Assert.True (icons.RifleIcon.gameObject.activeSelf);
+		Press (icons.MachinegunIcon.gameObject);
+		Assert.Equal (0, PlayerPrefs.GetInt ("goldCoins"));
+		Assert.False (GameObject.Find ("LockMachinegun"));
+		Press (icons.MachinegunIcon.gameObject);
+		Assert.Equal (1, PlayerPrefs.GetInt ("selectedGun"));
+		Assert.Same (icons.machinegun, icons.SelectedGunIcon.sprite);
+		Assert.True (GameObject.Find ("MachinegunModel") && !GameObject.Find ("Rinki"));
+		Assert.False (icons.MachinegunIcon.gameObject.activeSelf);
+
+		Shoot ();
+		Shoot ();
+		Assert.Equal (2, Counter.shots);
+		Assert.Equal (1, Counter.roundHits + Counter.faults);
+
+		Press (icons.SelectedGunIcon.gameObject);
+		Press (icons.ShotgunIcon.gameObject);
+		Assert.Equal (1, PlayerPrefs.GetInt ("selectedGun"));
+		Assert.True (camera.GetComponent<pronePositionLevel> ().showOutOfCoin);
+	}
+
+	[Fact]
+	public void ShotgunFiresFiveSpreadRays ()
+	{
+		PlayerPrefs.SetInt ("shotgunlock", 1);
+		PlayerPrefs.SetInt ("selectedGun", 2);
+		Round (false);
+		GameObject wall = Go ("Wall");
+		wall.transform.position = new Vector3 (0, 0, 15);
+		wall.AddComponent<BoxCollider> ().size = new Vector3 (100, 100, 1);
+		Shoot ();
+		Assert.Equal (5, BulletHoleMark.count);
+		Assert.Equal (1, Counter.shots);
+		Assert.True (GameObject.Find ("ShotgunModel"));
+	}
+
+	[Fact]
+	public void SightSwaysByAmplitudeAndTheDebugPanelActs ()
+	{
+		Round (true);
+		Sight sight = aim.GetComponent<Sight> ();
+		Engine.Run (1);
+		Assert.Equal (new Vector3 (-4, 0, -5), aim.transform.position);
+		Engine.Key (KeyCode.D);
+		Engine.Frame ();
+		Gui (400, 730);
+		Assert.Equal (1000, sight.Amplitude);
+		Gui (400, 1030);
+		Assert.Equal (55, sight.timerTickPerSec, 1);
+		Engine.Run (1);
+		Assert.NotEqual (new Vector3 (-4, 0, -5), aim.transform.position);
+		Gui (400, 840);
+		Assert.Equal (new Vector3 (-4, 0, -5), aim.transform.position);
+
+		Gui (980, 655);
+		Assert.Equal (1, PlayerPrefs.GetInt ("selectedGun"));
+		Assert.Equal (0, camera.GetComponent<pronePositionLevel> ().reloadTime);
+		Gui (1590, 755);
+		Assert.Equal (10000, PlayerPrefs.GetInt ("goldCoins"));
+		Gui (1590, 655);
+		Assert.Equal (0, PlayerPrefs.GetInt ("goldCoins"));
+	}
+
+	SeasonSceneSelector Scenery ()
+	{
+		SeasonSceneSelector scenery = null;
+		Engine.Load (() => {
+			scenery = Scenes.MainCamera ().AddComponent<SeasonSceneSelector> ();
+			foreach (string part in new[] { "TerrainWinter", "TerrainSummer", "BackgroundWinter", "BackgroundSummer", "Rain", "Snow", "RainGroundEffect", "LightningEffect" }) {
+				Set (scenery, part, Go (part).transform);
+				GameObject.Find (part).SetActive (false);
+			}
+			scenery.SceneLight = Go ("SceneLight").transform;
+			scenery.skyboxclear = new Material (); scenery.skyboxfog = new Material ();
+			scenery.skyboxevening = new Material (); scenery.skyboxnight = new Material ();
+		});
+		Engine.Frame ();
+		return scenery;
+	}
+
+	[Fact]
+	public void StartAnimationDrawsASunnySummerMorningFirstShowsTheGunAndLoadsTheProneRound ()
+	{
+		PlayerPrefs.SetInt ("selectedGun", 2);
+		Load ("startAnimation");
+		fadeToBlack fade = null;
+		Engine.Load (() => {
+			GunSelecterAnimation guns = Go ("Guns").AddComponent<GunSelecterAnimation> ();
+			guns.rifle = Go ("Rifle").transform; guns.machineGun = Go ("Machinegun").transform; guns.shotgun = Go ("Shotgun").transform;
+			fade = Go ("Fade").AddComponent<fadeToBlack> ();
+			Go ("Flash").AddComponent<flashControl> ().gameObject.AddComponent<Animator> ();
+			Go ("Gun").AddComponent<gunRotate> ();
+		});
+		SeasonSceneSelector scenery = Scenery ();
+		Assert.Equal (0, PlayerPrefs.GetInt ("weather") + PlayerPrefs.GetInt ("time") + PlayerPrefs.GetInt ("season"));
+		Assert.True (GameObject.Find ("TerrainSummer") && !GameObject.Find ("TerrainWinter") && !GameObject.Find ("Rain"));
+		Assert.Same (scenery.skyboxclear, RenderSettings.skybox);
+		Assert.True (GameObject.Find ("Shotgun") && !GameObject.Find ("Rifle"));
+
+		fade.Fade ();
+		Engine.Run (1.1f);
+		Assert.Equal (1, GameObject.Find ("iTween Camera Fade").GetComponent<GUITexture> ().color.a);
+		Assert.NotEqual (Quaternion.identity, GameObject.Find ("Gun").transform.rotation);
+		fade.ChangeLevel ();
+		Assert.Equal ("pronePositionLevel", Application.loadedLevelName);
+	}
+
+	[Theory]
+	[InlineData (1, 0, 1, "TerrainWinter", "Snow")]
+	[InlineData (0, 1, 1, "TerrainSummer", "Rain")]
+	[InlineData (0, 2, 0, "TerrainSummer", "")]
+	public void StoredWeatherTimeAndSeasonAreAppliedInTheRound (int season, int time, int weather, string terrain, string fall)
+	{
+		Load ("pronePositionLevel");
+		PlayerPrefs.SetInt ("season", season);
+		PlayerPrefs.SetInt ("time", time);
+		PlayerPrefs.SetInt ("weather", weather);
+		SeasonSceneSelector scenery = Scenery ();
+		Assert.True (GameObject.Find (terrain));
+		Assert.True (fall == "" || GameObject.Find (fall));
+		Assert.Same (time == 2 ? scenery.skyboxnight : time == 1 ? scenery.skyboxevening : scenery.skyboxclear, RenderSettings.skybox);
+		Assert.Equal (time != 2, (bool)GameObject.Find ("SceneLight"));
+		Assert.False (GameObject.Find ("RainGroundEffect"));
+	}
+
+	[Fact]
+	public void DemoFiresFiveShotsByItselfAndAnyKeyReturnsToTheMenu ()
+	{
+		PlayerPrefs.SetInt ("DemoPlaying", 1);
+		Load ("demoPositionLevel");
+		raycastShootDemo shooter = null;
+		Engine.Load (() => {
+			GameObject demoCamera = Scenes.MainCamera ();
+			demoPositionLevel demo = demoCamera.AddComponent<demoPositionLevel> ();
+			demo.bulletSprite = Go ("Bullets").AddComponent<SpriteRenderer> ();
+			demo.bulletSprites = new Sprite[6];
+			demo.shootingStage = new Texture2D[1];
+			demoCamera.AddComponent<DemoPlay> ();
+			GameObject root = Go ("Demo");
+			for (int i = 0; i < 5; i++) {
+				targets [i] = Go ("Target" + (i + 1), root.transform, -4 + 2 * i, 0);
+				targets [i].tag = "target1";
+				targets [i].AddComponent<BoxCollider> ();
+				targets [i].AddComponent<Animator> ();
+			}
+			Go ("spawnPoint");
+			GameObject back = Go ("BackCollider", root.transform);
+			back.transform.position = new Vector3 (0, 0, 20);
+			back.AddComponent<BoxCollider> ().size = new Vector3 (100, 100, 1);
+			aim = Go ("Aim");
+			aim.transform.position = new Vector3 (-4, 0, -5);
+			shooter = aim.AddComponent<raycastShootDemo> ();
+			aim.AddComponent<targetScript> ();
+			aim.AddComponent<AudioSource> ();
+			shooter.Targets = Enumerable.Range (1, 5).Select (i => { GameObject ui = Go ("TargetUi" + i); ui.AddComponent<GUITexture> (); return ui; }).ToArray ();
+			shooter.GuiHitTexture = HitTexture;
+			shooter.bulletHole = Go ("BulletHole");
+			shooter.bullethitz = Go ("BulletHitZ");
+			shooter.demoRoot = root.transform;
+			Engine.Prefab (shooter.bulletHole);
+		});
+		Engine.Run (2.9f);
+		Assert.Equal (0, Counter.shots);
+		Engine.Run (11);
+		Assert.Equal (4, Counter.score);
+		targets [0].transform.position += new Vector3 (0, 5, 0);
+		Engine.Run (1.2f);
+		Assert.Equal (5, Counter.shots);
+		Assert.Equal (1, Counter.faults);
+		Assert.True (targets [0].GetComponent<Animator> ().GetBool ("proneUp"));
+		Assert.Equal (1, GameObject.Find ("iTween Camera Fade").layer / 5);
+		Engine.Run (5.2f);
+		Assert.False (GameObject.Find ("Demo"));
+		Engine.Key (KeyCode.Space);
+		Engine.Frame ();
+		Assert.Equal ("mainMenu", Application.loadedLevelName);
 	}
 }
