@@ -13,6 +13,7 @@ public abstract class GameTest
 		foreach (var field in typeof(Counter).GetFields ())
 			field.SetValue (null, Convert.ChangeType (0, field.FieldType));
 		ShotCounterToday.shots = ShotCounterToday.shotsHit = 0;
+		Locale.CurrentLanguage = 0;
 		OpenIAB.AnswerPaid (false);
 		OpenIAB.Consumed.Clear ();
 	}

@@ -21,7 +21,9 @@ public class SettingsTests : GameTest
 	{
 		Load ("Settings");
 		Engine.Load (() => {
-			SettingsMenu menu = Scenes.MainCamera ().AddComponent<SettingsMenu> ();
+			GameObject camera = Scenes.MainCamera ();
+			camera.AddComponent<LocaleManager> ();
+			SettingsMenu menu = camera.AddComponent<SettingsMenu> ();
 			menu.PopUpInfo = Go ("PopUp").transform;
 			question = Go ("emailQuestion").AddComponent<emailQuestion> ();
 			question.skin = new GUISkin ();
