@@ -109,9 +109,9 @@ public class SettingsTests : GameTest
 	[Fact]
 	public void ListSizeIsStoredFromTenToFiftyElseItsErrorShows ()
 	{
-		PlayerPrefs.SetInt ("listSize", 50);
+		PlayerPrefs.SetInt ("listSize", 40);
 		Settings ();
-		Assert.Equal ("50", sizes.stringToEdit);
+		Assert.Equal ("40", sizes.stringToEdit);
 		Scenes.Type (sizes.targetWorldCoordinates, "\b\b5");
 		sizes.SubmitSize ();
 		Assert.True (sizes.ErrorText.gameObject.activeSelf);
