@@ -112,11 +112,7 @@ namespace UnityEngine
 
 		static IEnumerable<MonoBehaviour> Running ()
 		{
-			List<MonoBehaviour> list = new List<MonoBehaviour> ();
-			foreach (GameObject go in objects.ToList ())
-				if (!go.destroyed && go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is MonoBehaviour && !c.destroyed && ((MonoBehaviour)c).enabled && ((MonoBehaviour)c).awoken) list.Add ((MonoBehaviour)c);
+			List<MonoBehaviour> list = objects.SelectMany (go => go.components).OfType<MonoBehaviour> ().Where (b => b.awoken).ToList ();
 			return list.Where (b => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy);
 		}
 
