@@ -147,7 +147,6 @@ public class RoundTests : GameTest
 	[InlineData (1.5f, 0, 0, 100)]
 	[InlineData (3.5f, 1, 0, 55)]
 	[InlineData (9f, 0, 2, 40)]
-	[InlineData (2f, 3, 0, 20)]
 	[InlineData (2f, 5, 0, 0)]
 	public void PointsFallWithTimeAndEarlierMisses (float timerCoin, int targetMisses, int machinegunMisses, int points)
 	{

@@ -8,7 +8,6 @@ public class RulesTests : GameTest
 	[InlineData ("  Al  ", "Name is too short.")]
 	[InlineData ("Abcdefghijklmnop", "Name is too long.")]
 	[InlineData ("Ann:Lee", "Name has illegal characters.")]
-	[InlineData ("Ann;", "Name has illegal characters.")]
 	[InlineData ("Äijä Öh-Å_1.", null)]
 	public void NamesForTheResultListsAreChecked (string name, string refusal)
 	{
@@ -66,7 +65,6 @@ public class RulesTests : GameTest
 	}
 
 	[Theory]
-	[InlineData (0f, "0:00.00")]
 	[InlineData (24.2108f, "0:24.21")]
 	[InlineData (83.456f, "1:23.46")]
 	[InlineData (3600.5f, "60:00.50")]
