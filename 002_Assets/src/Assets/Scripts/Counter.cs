@@ -25,19 +25,23 @@ public static class Counter
 	//seconds as minutes:seconds.hundredths, e.g. 0:24.21
 	public static string TimeConverter (string seconds)
 	{
-		int hundredths = (int)System.Math.Round (double.Parse (seconds, CultureInfo.InvariantCulture) * 100);
-		return hundredths / 6000 + ":" + (hundredths / 100 % 60).ToString ("00") + "." + (hundredths % 100).ToString ("00");
+		return Format (double.Parse (seconds, CultureInfo.InvariantCulture));
 	}
 
 	//difference time - previous in the same form
 	public static string TimeConverter (string time, string previous)
 	{
-		double difference = double.Parse (time, CultureInfo.InvariantCulture) - double.Parse (previous, CultureInfo.InvariantCulture);
-		return TimeConverter (difference.ToString (CultureInfo.InvariantCulture));
+		return Format (double.Parse (time, CultureInfo.InvariantCulture) - double.Parse (previous, CultureInfo.InvariantCulture));
 	}
 
 	public static string GameTime ()
 	{
-		return TimeConverter (timer.ToString (CultureInfo.InvariantCulture));
+		return Format (timer);
+	}
+
+	private static string Format (double seconds)
+	{
+		int hundredths = (int)System.Math.Round (seconds * 100);
+		return hundredths / 6000 + ":" + (hundredths / 100 % 60).ToString ("00") + "." + (hundredths % 100).ToString ("00");
 	}
 }
