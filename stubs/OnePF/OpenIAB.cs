@@ -72,12 +72,12 @@ namespace OnePF
 	public static class OpenIAB
 	{
 		static bool paid;
-		static Dictionary<string, string> skus = new Dictionary<string, string> ();
 
 		public static void AnswerPaid (bool value) { paid = value; }
 		public static IList<string> Consumed = new List<string> ();
 
-		public static void mapSku (string sku, string storeName, string storeSku) { skus [storeName + "/" + sku] = storeSku; }
+		// Store SKUs matter only to a real store; this one sells the app's own SKU names.
+		public static void mapSku (string sku, string storeName, string storeSku) { }
 		public static void init (Options options) { OpenIABEventManager.Init (paid); }
 		public static void queryInventory (string[] skus) { OpenIABEventManager.Query (paid); }
 		public static void purchaseProduct (string sku) { OpenIABEventManager.Buy (paid, sku); }
