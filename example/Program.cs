@@ -1,5 +1,5 @@
 // The start: does the engine's part and no more. It loads the UserName scene, types the name and phone given on
-// the command line into NamePrompt's two fields and submits them; then it loads the mainMenu scene and prints
+// the command line into NamePrompt's two fields and clicks the submitName button; then it loads the mainMenu scene and prints
 // what the menu shows, or the notifiers' texts when the name or phone is refused.
 using System;
 using UnityEngine;
@@ -17,7 +17,7 @@ public static class Program
 		Engine.Frame ();
 		Scenes.Type (prompt.targetWorldCoordinates, args [0]);
 		Scenes.Type (prompt.targetWorldCoordinatesPhone, args [1]);
-		prompt.SubmitName (prompt.stringToEdit, prompt.stringToEditPhone);
+		Scenes.Press (GameObject.Find ("submitName"));
 		if (Application.loadedLevelName != "mainMenu") {
 			foreach (TextMesh notifier in new[] { prompt.nameInvalidNotifier, prompt.nameInvalidNotifierPhone })
 				if (notifier.gameObject.activeSelf) Console.WriteLine (notifier.text);
@@ -64,6 +64,10 @@ public static class Scenes
 			prompt.nameInvalidNotifierPhone = Text ("PhoneNotifier");
 			prompt.nameInvalidNotifier.gameObject.SetActive (false);
 			prompt.nameInvalidNotifierPhone.gameObject.SetActive (false);
+			GameObject submit = new GameObject ("submitName");
+			submit.transform.position = new Vector3 (0, -3, 0);
+			submit.AddComponent<BoxCollider> ();
+			submit.AddComponent<resultButtonController> ();
 		});
 		return prompt;
 	}
@@ -79,6 +83,15 @@ public static class Scenes
 			menu.Coins = Text ("Coins");
 		});
 		return menu;
+	}
+
+	// Clicks the object on the screen and runs the frame, and the next one that releases the mouse.
+	public static void Press (GameObject target)
+	{
+		Vector3 screen = Camera.main.WorldToScreenPoint (target.transform.position);
+		Engine.Click (screen.x, screen.y);
+		Engine.Frame ();
+		Engine.Frame ();
 	}
 
 	// Clicks the text field drawn at a world point, as the scripts place it, and types into it.

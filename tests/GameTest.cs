@@ -43,13 +43,7 @@ public abstract class GameTest
 	}
 
 	// Clicks the object on the screen and runs the frame, and the next one that releases the mouse.
-	protected static void Press (GameObject target)
-	{
-		Vector3 screen = Camera.main.WorldToScreenPoint (target.transform.position);
-		Engine.Click (screen.x, screen.y);
-		Engine.Frame ();
-		Engine.Frame ();
-	}
+	protected static void Press (GameObject target) { Scenes.Press (target); }
 
 	// Clicks a GUI point (y from the top of the screen, as GUI rects are) and runs the frame.
 	protected static void Gui (float x, float y)

@@ -53,16 +53,20 @@ public class MenuTests : GameTest
 		Engine.Frame ();
 		Scenes.Type (prompt.targetWorldCoordinates, "Jo");
 		Scenes.Type (prompt.targetWorldCoordinatesPhone, "+358 40");
-		prompt.SubmitName (prompt.stringToEdit, prompt.stringToEditPhone);
+		GameObject submit = GameObject.Find ("submitName");
+		Press (submit);
 		Assert.Equal ("Name is too short.", prompt.nameInvalidNotifier.text);
 		Assert.True (prompt.nameInvalidNotifierPhone.gameObject.activeSelf);
 		Assert.False (PlayerPrefs.HasKey ("Username"));
 
 		PlayerPrefs.SetInt ("SelectedLanguage", 1);
-		prompt.SubmitName ("Väinö Ääliö", "+358 40 1234567890123");
-		Assert.Equal ("Puhelinnumero on liian pitkä.", prompt.nameInvalidNotifierPhone.text);
+		Scenes.Type (prompt.targetWorldCoordinates, "\b\bVäinö Ääliö");
+		Press (submit);
+		Assert.Equal ("Puhelinnumero on liian lyhyt.", prompt.nameInvalidNotifierPhone.text);
+		Assert.False (prompt.nameInvalidNotifier.gameObject.activeSelf);
 
-		prompt.SubmitName ("Väinö Ääliö", "+358 40 1234567");
+		Scenes.Type (prompt.targetWorldCoordinatesPhone, " 1234567");
+		Press (submit);
 		Assert.Equal ("Väinö Ääliö", PlayerPrefs.GetString ("Username"));
 		Assert.Equal ("mainMenu", Application.loadedLevelName);
 	}
@@ -291,7 +295,9 @@ public class MenuTests : GameTest
 			Scenes.MainCamera ().AddComponent<SettingsMenu> ().PopUpInfo = Go ("PopUp").transform;
 			question = Go ("pwQuestion").AddComponent<pwQuestion> ();
 			question.skin = new GUISkin ();
+			question.targetWorldCoordinates = new Vector2 (-3, -1);
 			question.pwInvalidNotifier = Text ("Notifier");
+			Button ("submitPW", 0, -3);
 			question.ResetButton = Go ("Reset").transform; question.PWChangeButton = Go ("PWChange").transform;
 			question.MailButton = Go ("Mail").transform; question.MailChangeButton = Go ("MailChange").transform;
 			question.LangChangeButton = Go ("LangChange").transform;
@@ -306,10 +312,14 @@ public class MenuTests : GameTest
 			Camera.main.GetComponent<SettingsMenu> ().PopUps = new[] { change.transform };
 		});
 		Engine.Frame ();
+		Action<string> submit = pw => {
+			Scenes.Type (question.targetWorldCoordinates, new string ('\b', question.stringToEdit.Length) + pw);
+			Press (GameObject.Find ("submitPW"));
+		};
 		PlayerPrefs.SetInt ("SelectedLanguage", 1);
-		question.SubmitName ("password");
+		submit ("password");
 		Assert.Equal ("Väärä salasana.", question.pwInvalidNotifier.text);
-		question.SubmitName ("Password");
+		submit ("Password");
 		Assert.False (question.pwInvalidNotifier.gameObject.activeSelf);
 		Assert.True (question.MailChangeButton.gameObject.activeSelf && question.LangChangeButton.gameObject.activeSelf);
 
@@ -322,9 +332,9 @@ public class MenuTests : GameTest
 		Engine.Run (0.2f);
 		Assert.Equal (Convert.ToBase64String (System.Text.Encoding.UTF8.GetBytes ("Salasana1")), PlayerPrefs.GetString ("Password"));
 		Assert.False (change.gameObject.activeSelf);
-		question.SubmitName ("Password");
+		submit ("Password");
 		Assert.True (question.pwInvalidNotifier.gameObject.activeSelf);
-		question.SubmitName ("Salasana1");
+		submit ("Salasana1");
 		Assert.False (question.pwInvalidNotifier.gameObject.activeSelf);
 	}
 

@@ -72,6 +72,13 @@ namespace UnityEngine
 
 			RunRoutines (false);
 			GUI.BeginFrame ();
+			if (Input.GetMouseButtonDown (0)) {
+				Event.current.type = EventType.MouseDown;
+				foreach (MonoBehaviour b in Running ())
+					Call (b, "OnGUI");
+				GUI.EndMouseDown ();
+			}
+			Event.current.type = EventType.Repaint;
 			foreach (MonoBehaviour b in Running ())
 				Call (b, "OnGUI");
 			GUI.EndFrame ();

@@ -1,11 +1,11 @@
-// Stand-in for the Unity engine's immediate-mode GUI (not Unity's code). OnGUI runs once a frame as a Repaint;
-// a click presses the first control under it (GUI.matrix and window offsets applied, y from the top of the screen),
-// a click on a text field focuses it and typed text goes to the focused field.
+// Stand-in for the Unity engine's immediate-mode GUI (not Unity's code). OnGUI runs once a frame as a Repaint,
+// after a MouseDown pass on a click's frame; a click presses the first control under it (GUI.matrix and window offsets applied, y from the top of the screen),
+// a click on a text field focuses it, one on no control drops the focus, and typed text goes to the focused field.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum EventType { Repaint = 7, repaint = 7 }
+	public enum EventType { MouseDown = 0, Repaint = 7, repaint = 7 }
 
 	public class Event
 	{
@@ -48,11 +48,12 @@ namespace UnityEngine
 
 		internal static void Clear () { focusedName = typed = string.Empty; focused = -1; nextName = null; }
 		internal static void BeginFrame () { used = false; controls = 0; offset = Vector2.zero; matrix = Matrix4x4.identity; }
-		internal static void EndFrame ()
+		internal static void EndMouseDown ()
 		{
-			if (Input.GetMouseButtonDown (0) && !used) { focused = -1; focusedName = string.Empty; }
-			typed = string.Empty;
+			if (!used) { focused = -1; focusedName = string.Empty; }
+			controls = 0; offset = Vector2.zero; matrix = Matrix4x4.identity;
 		}
+		internal static void EndFrame () { typed = string.Empty; }
 
 		static bool Under (Rect r)
 		{
@@ -64,7 +65,7 @@ namespace UnityEngine
 
 		static bool Press (Rect r, bool repeat)
 		{
-			if (used || !(repeat ? Input.GetMouseButton (0) : Input.GetMouseButtonDown (0)) || !Under (r)) return false;
+			if (used || !(repeat ? Input.GetMouseButton (0) : Event.current.type == EventType.MouseDown) || !Under (r)) return false;
 			return used = true;
 		}
 

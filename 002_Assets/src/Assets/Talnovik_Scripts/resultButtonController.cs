@@ -104,6 +104,14 @@ public class resultButtonController : MonoBehaviour {
 			GameObject NameChanger = GameObject.Find("nameChange");
 			NameChanger.GetComponent<NameChanger>().Invoke("SubmitName", 0.1f);
 		}
+		if(name == "submitName"){	// in UserName scene
+			NamePrompt prompt = GameObject.Find("NamePrompt").GetComponent<NamePrompt>();
+			prompt.SubmitName(prompt.stringToEdit, prompt.stringToEditPhone);
+		}
+		if(name == "submitPW"){		// in settings
+			pwQuestion question = GameObject.Find("pwQuestion").GetComponent<pwQuestion>();
+			question.SubmitName(question.stringToEdit);
+		}
 		
 		if(name == "Result list"){									// In end result screen
 			Camera.main.GetComponent<UserResultMenu>().Invoke("ResultView", 0.1f);
