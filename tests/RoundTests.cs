@@ -187,7 +187,8 @@ public class RoundTests : GameTest
 		Counter.roundCounter = roundCounter;
 		Round (prone);
 		Counter.roundHits = 4;
-		aim.GetComponent<targetScript> ().moveTarget ();
+		aim.GetComponent<targetScript> ().moveTarget2 ();
+		aim.GetComponent<targetScript> ().moveTarget2 ();
 		Shoot ();
 		Engine.Run (1.5f);
 		Shoot (900);
@@ -412,9 +413,12 @@ public class RoundTests : GameTest
 		});
 		Engine.Run (2.9f);
 		Assert.Equal (0, Counter.shots);
-		Engine.Run (11);
+		for (int shot = 2; shot <= 5; shot++) {
+			Engine.Run (3);
+			Assert.Equal (targets [shot - 1].transform.position.x, aim.transform.position.x);
+		}
 		Assert.Equal (4, Counter.score);
-		targets [0].transform.position += new Vector3 (0, 5, 0);
+		targets [4].transform.position += new Vector3 (0, 5, 0);
 		Engine.Run (1.2f);
 		Assert.Equal (5, Counter.shots);
 		Assert.Equal (1, Counter.faults);

@@ -9,6 +9,7 @@ public class targetScript : MonoBehaviour
 
 	private Vector3 aim;
 	private float kick;
+	private int number = 1;	//the target aimed at
 
 	void Awake ()
 	{
@@ -21,21 +22,16 @@ public class targetScript : MonoBehaviour
 		Place ();
 	}
 
-	//aim on the next target, "Target" + (Counter.roundHits + 1), if there is one
+	//aim on the next target, if there is one
 	public void moveTarget ()
 	{
-		GameObject next = GameObject.Find ("Target" + (Counter.roundHits + 1));
-		if (next != null) {
-			aim = new Vector3 (next.transform.position.x, next.transform.position.y, aim.z);
-			kick = 0;
-		}
-		Place ();
+		AimAt (number + 1);
 	}
 
-	//after a machinegun double hit roundHits has gone up by two
+	//after a machinegun double hit, on the one after next
 	public void moveTarget2 ()
 	{
-		moveTarget ();
+		AimAt (number + 2);
 	}
 
 	public void recoilMove ()
@@ -54,6 +50,17 @@ public class targetScript : MonoBehaviour
 	public Vector3 AimPoint ()
 	{
 		return aim + Vector3.up * kick;
+	}
+
+	private void AimAt (int target)
+	{
+		GameObject next = GameObject.Find ("Target" + target);
+		if (next != null) {
+			number = target;
+			aim = new Vector3 (next.transform.position.x, next.transform.position.y, aim.z);
+			kick = 0;
+		}
+		Place ();
 	}
 
 	private void Place ()
