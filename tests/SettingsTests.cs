@@ -85,10 +85,18 @@ public class SettingsTests : GameTest
 			Assert.Contains ("Level 1\tAnn\t0:24.21\t3\t1\t1/2/2026", mail.MessageParts [0].BodyData);
 			Assert.Contains ("Level 2\tAnn\t1:21.50\t12\t4\t2/2/2026", mail.MessageParts [0].BodyData);
 
+			question.gameObject.SetActive (true);
+			Engine.Frame ();
+			TypeAt (100, 100, new string ('\b', question.stringToEdit.Length) + "lead@example.com");
+			question.SubmitEmail ();
+			Engine.Run (0.2f);
+			Assert.Equal (2, server.ReceivedEmailCount);
+			Assert.Contains (server.ReceivedEmail, sent => sent.ToAddresses.Single ().Address == "lead@example.com");
+
 			PlayerPrefs.SetString ("email", string.Empty);
 			Camera.main.GetComponent<SettingsMenu> ().Invoke ("SendEmail", 0);
 			Engine.Frame ();
-			Assert.Equal (1, server.ReceivedEmailCount);
+			Assert.Equal (2, server.ReceivedEmailCount);
 		}
 	}
 

@@ -86,10 +86,12 @@ public class SettingsMenu : MonoBehaviour
 				string password = System.Text.Encoding.UTF8.GetString (Convert.FromBase64String (PlayerPrefs.GetString ("mainEmailPW")));
 				string host = PlayerPrefs.GetString ("smtpHost", "smtp." + server.Substring (server.IndexOf ('@') + 1));
 				try {
-						SmtpClient client = new SmtpClient (host, PlayerPrefs.GetInt ("smtpPort", 587));
-						client.EnableSsl = PlayerPrefs.GetInt ("smtpSsl", 1) == 1;
-						client.Credentials = new NetworkCredential (server, password);
-						client.Send (new MailMessage (server, receiver, PlayerPrefs.GetString ("Username") + " " + Locale.GetStringByKey ("RESULTS"), body));
+						using (SmtpClient client = new SmtpClient (host, PlayerPrefs.GetInt ("smtpPort", 587)))
+						using (MailMessage message = new MailMessage (server, receiver, PlayerPrefs.GetString ("Username") + " " + Locale.GetStringByKey ("RESULTS"), body)) {
+								client.EnableSsl = PlayerPrefs.GetInt ("smtpSsl", 1) == 1;
+								client.Credentials = new NetworkCredential (server, password);
+								client.Send (message);
+						}
 				} catch (Exception e) {
 						Debug.LogWarning ("Sending results failed: " + e.Message);
 				}
