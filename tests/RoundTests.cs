@@ -331,7 +331,7 @@ public class RoundTests : GameTest
 	}
 
 	[Fact]
-	public void StartAnimationDrawsASunnySummerMorningFirstShowsTheGunAndLoadsTheProneRound ()
+	public void StartAnimationDrawsASunnyWinterMorningFirstShowsTheGunAndLoadsTheProneRound ()
 	{
 		PlayerPrefs.SetInt ("selectedGun", 2);
 		Load ("startAnimation");
@@ -344,8 +344,8 @@ public class RoundTests : GameTest
 			Go ("Gun").AddComponent<gunRotate> ();
 		});
 		SeasonSceneSelector scenery = Scenery ();
-		Assert.Equal (0, PlayerPrefs.GetInt ("weather") + PlayerPrefs.GetInt ("time") + PlayerPrefs.GetInt ("season"));
-		Assert.True (GameObject.Find ("TerrainSummer") && !GameObject.Find ("TerrainWinter") && !GameObject.Find ("Rain"));
+		Assert.Equal (new[] { 0, 0, 1 }, new[] { "weather", "time", "season" }.Select (PlayerPrefs.GetInt));
+		Assert.True (GameObject.Find ("TerrainWinter") && GameObject.Find ("BackgroundWinter") && !GameObject.Find ("TerrainSummer") && !GameObject.Find ("Snow"));
 		Assert.Same (scenery.skyboxclear, RenderSettings.skybox);
 		Assert.True (GameObject.Find ("Shotgun") && !GameObject.Find ("Rifle"));
 

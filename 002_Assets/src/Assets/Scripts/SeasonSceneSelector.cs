@@ -27,7 +27,7 @@ public class SeasonSceneSelector : MonoBehaviour
 						if(Counter.level == 0 && PlayerPrefs.GetInt("mediumLevel") == 0){
 							randomWeather = 0;
 							randomTime = 0;
-							randomSeason = 0;
+							randomSeason = 1;
 						}
 						
 						PlayerPrefs.SetInt ("weather", randomWeather);
