@@ -57,6 +57,7 @@ public class RulesTests : GameTest
 			question.emailInvalidNotifier = Text ();
 			question.sendIcon = Go ("SendIcon").transform;
 			question.sendText = Go ("SendText").transform;
+			question.ReceiverText = Text ().gameObject.AddComponent<showReceiverEmail> ().transform;
 		});
 		question.stringToEdit = address;
 		question.SubmitEmail ();

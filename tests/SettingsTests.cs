@@ -38,7 +38,8 @@ public class SettingsTests : GameTest
 			change.ErrorText = Go ("MainEmailError").transform;
 			change.ServerText = Text ("ServerText").transform;
 			change.ServerText.gameObject.AddComponent<showServerEmail> ();
-			Text ("ReceiverText").gameObject.AddComponent<showReceiverEmail> ();
+			question.ReceiverText = Text ("ReceiverText").transform;
+			question.ReceiverText.gameObject.AddComponent<showReceiverEmail> ();
 			sizes = Go ("listSizeChanger").AddComponent<listSizeChanger> ();
 			sizes.skin = new GUISkin ();
 			sizes.targetWorldCoordinates = new Vector2 (-3, -3);
@@ -74,10 +75,13 @@ public class SettingsTests : GameTest
 			TypeAt (100, 100, "coach@example");
 			question.SubmitEmail ();
 			Assert.Equal ("Email is not valid.", question.emailInvalidNotifier.text);
+			Engine.Run (0.2f);
+			Assert.Equal ("Not defined", GameObject.Find ("ReceiverText").GetComponent<TextMesh> ().text);
 			TypeAt (100, 100, ".com");
 			question.SubmitEmail ();
 			Engine.Run (0.2f);
 			Assert.False (question.gameObject.activeSelf);
+			Assert.Equal ("coach@example.com", GameObject.Find ("ReceiverText").GetComponent<TextMesh> ().text);
 			Assert.Equal (1, server.ReceivedEmailCount);
 			var mail = server.ReceivedEmail [0];
 			Assert.Equal ("range@example.com", mail.FromAddress.Address);
@@ -91,6 +95,7 @@ public class SettingsTests : GameTest
 			question.SubmitEmail ();
 			Engine.Run (0.2f);
 			Assert.Equal (2, server.ReceivedEmailCount);
+			Assert.Equal ("lead@example.com", GameObject.Find ("ReceiverText").GetComponent<TextMesh> ().text);
 			Assert.Contains (server.ReceivedEmail, sent => sent.ToAddresses.Single ().Address == "lead@example.com");
 
 			PlayerPrefs.SetString ("email", string.Empty);

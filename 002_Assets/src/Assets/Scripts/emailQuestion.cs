@@ -20,6 +20,8 @@ public class emailQuestion : MonoBehaviour
 
     public Transform sendText;
 
+    public Transform ReceiverText;
+
 
 
     void Awake()
@@ -92,6 +94,7 @@ public class emailQuestion : MonoBehaviour
             sendIcon.gameObject.SetActive(false);
             sendText.gameObject.SetActive(true);
             PlayerPrefs.SetString("email", stringToEdit);
+            ReceiverText.GetComponent<showReceiverEmail>().Invoke("UpdateText", 0.1f);
             Camera.main.GetComponent<SettingsMenu>().Invoke("SendEmail", 0.1f);
             Camera.main.GetComponent<SettingsMenu>().Invoke("ClosePopUps", 0.1f);
         }
