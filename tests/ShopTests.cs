@@ -73,12 +73,16 @@ public class ShopTests : GameTest
 	{
 		PlayerPrefs.SetInt ("mediumLevel", 1);
 		OpenIAB.AnswerPaid (true);
+		// Paid while the game was not running: never credited nor consumed, so the next start finds it pending.
+		OpenIAB.purchaseProduct (item.ToString ());
 		IAPManager store = Singleton<IAPManager>.Instance;
 		Engine.Frame ();
 		Assert.True (store.QueryInventoryBool);
-		store.Purchase (item);
 		Assert.Equal (coins, PlayerPrefs.GetInt ("goldCoins"));
-		Assert.Equal (new[] { item.ToString () }, OpenIAB.Consumed);
+		Assert.Equal ("Coin2", store.GetTitle (store.FindProduct (IAPManager.SKU_Item.Coin2)));
+		store.Purchase (item);
+		Assert.Equal (2 * coins, PlayerPrefs.GetInt ("goldCoins"));
+		Assert.Equal (new[] { item.ToString (), item.ToString () }, OpenIAB.Consumed);
 		Load ("mainMenu");
 		Assert.Same (store, Singleton<IAPManager>.Instance);
 	}

@@ -1,6 +1,6 @@
 // Stand-in for the OpenIAB billing plug-in (OnePF), with only the members IAPManager calls. Not the plug-in's code.
 // It answers unpaid: billing is not supported and every purchase fails. Only a test's own call to AnswerPaid
-// switches it to a store that supports billing, sells the SKU asked for and consumes it.
+// switches it to a store that supports billing, sells the SKU asked for and keeps it owned until it is consumed.
 using System;
 using System.Collections.Generic;
 
@@ -52,14 +52,14 @@ namespace OnePF
 			if (paid) billingSupportedEvent?.Invoke ();
 			else billingNotSupportedEvent?.Invoke ("Billing not supported");
 		}
-		internal static void Query (bool paid)
+		internal static void Query (bool paid, Inventory owned)
 		{
-			if (paid) queryInventorySucceededEvent?.Invoke (new Inventory ());
+			if (paid) queryInventorySucceededEvent?.Invoke (owned);
 			else queryInventoryFailedEvent?.Invoke ("Billing not supported");
 		}
-		internal static void Buy (bool paid, string sku)
+		internal static void Buy (bool paid, Purchase purchase)
 		{
-			if (paid) purchaseSucceededEvent?.Invoke (new Purchase { Sku = sku });
+			if (paid) purchaseSucceededEvent?.Invoke (purchase);
 			else purchaseFailedEvent?.Invoke (-1, "Billing not supported");
 		}
 		internal static void Consume (bool paid, Purchase purchase)
@@ -72,18 +72,25 @@ namespace OnePF
 	public static class OpenIAB
 	{
 		static bool paid;
+		static Inventory owned = new Inventory ();
 
-		public static void AnswerPaid (bool value) { paid = value; }
+		// A store switched either way starts with nothing owned.
+		public static void AnswerPaid (bool value) { paid = value; owned = new Inventory (); }
 		public static IList<string> Consumed = new List<string> ();
 
 		// Store SKUs matter only to a real store; this one sells the app's own SKU names.
 		public static void mapSku (string sku, string storeName, string storeSku) { }
 		public static void init (Options options) { OpenIABEventManager.Init (paid); }
-		public static void queryInventory (string[] skus) { OpenIABEventManager.Query (paid); }
-		public static void purchaseProduct (string sku) { OpenIABEventManager.Buy (paid, sku); }
+		public static void queryInventory (string[] skus) { OpenIABEventManager.Query (paid, owned); }
+		public static void purchaseProduct (string sku)
+		{
+			Purchase purchase = new Purchase { Sku = sku };
+			if (paid) owned.purchases [sku] = purchase;
+			OpenIABEventManager.Buy (paid, purchase);
+		}
 		public static void consumeProduct (Purchase purchase)
 		{
-			if (paid) Consumed.Add (purchase.Sku);
+			if (paid) { owned.purchases.Remove (purchase.Sku); Consumed.Add (purchase.Sku); }
 			OpenIABEventManager.Consume (paid, purchase);
 		}
 		public static void unbindService () { }

@@ -169,37 +169,37 @@ public class IAPManager : Singleton<IAPManager>
 		    Purchase purchase = inventory.GetPurchase(SKU_Item.Coin1.ToString ());
 		    if(purchase!=null)
 		    {	
-				OpenIAB.consumeProduct(purchase);
-			    StartCoroutine(GetStoreItemData(SKU_Item.Coin1,inventory));
+				OnPurchaseSucceededEvent(purchase);
 			}
+		    StartCoroutine(GetStoreItemData(SKU_Item.Coin1,inventory));
 			    
 		    purchase = inventory.GetPurchase(SKU_Item.Coin2.ToString ());
 		    if(purchase!=null)
 		    {
-			    OpenIAB.consumeProduct(purchase);
-			    StartCoroutine(GetStoreItemData(SKU_Item.Coin2,inventory));
+			    OnPurchaseSucceededEvent(purchase);
 			}
+		    StartCoroutine(GetStoreItemData(SKU_Item.Coin2,inventory));
 		    
 		    purchase = inventory.GetPurchase(SKU_Item.Coin3.ToString ());
 		    if(purchase!=null)
 		    {
-			    OpenIAB.consumeProduct(purchase);
-			    StartCoroutine(GetStoreItemData(SKU_Item.Coin3,inventory));
+			    OnPurchaseSucceededEvent(purchase);
 			}
+		    StartCoroutine(GetStoreItemData(SKU_Item.Coin3,inventory));
 		    
 		    purchase = inventory.GetPurchase(SKU_Item.Coin4.ToString ());
 		    if(purchase!=null)
 		    {
-			    OpenIAB.consumeProduct(purchase);
-			    StartCoroutine(GetStoreItemData(SKU_Item.Coin4,inventory));
+			    OnPurchaseSucceededEvent(purchase);
 			}
+		    StartCoroutine(GetStoreItemData(SKU_Item.Coin4,inventory));
 		    
 		    purchase = inventory.GetPurchase(SKU_Item.Coin5.ToString ());
 		    if(purchase!=null)
 		    {
-			    OpenIAB.consumeProduct(purchase);
-			    StartCoroutine(GetStoreItemData(SKU_Item.Coin5,inventory));
+			    OnPurchaseSucceededEvent(purchase);
 			}
+		    StartCoroutine(GetStoreItemData(SKU_Item.Coin5,inventory));
 
 	    }
     }
