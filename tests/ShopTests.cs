@@ -84,7 +84,11 @@ public class ShopTests : GameTest
 		Assert.Equal (2 * coins, PlayerPrefs.GetInt ("goldCoins"));
 		Assert.Equal (new[] { item.ToString (), item.ToString () }, OpenIAB.Consumed);
 		Load ("mainMenu");
+		// The menu scene holds its own store object: a duplicate, destroyed in its Awake before any Start.
+		Engine.Load (() => Go ("IAPManager").AddComponent<IAPManager> ());
+		Engine.Frame ();
 		Assert.Same (store, Singleton<IAPManager>.Instance);
+		Assert.Equal (2 * coins, PlayerPrefs.GetInt ("goldCoins"));
 	}
 
 	[Fact]

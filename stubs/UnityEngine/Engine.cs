@@ -84,8 +84,7 @@ namespace UnityEngine
 			GUI.EndFrame ();
 			RunRoutines (true);
 
-			foreach (Object o in doomed.ToList ()) DestroyNow (o);
-			doomed.Clear ();
+			DestroyDoomed ();
 			if (levelRequested) {
 				levelRequested = false;
 				foreach (GameObject go in objects.ToList ())
@@ -99,7 +98,14 @@ namespace UnityEngine
 		public static void Touch (params Vector2[] points) { Input.pendingTouches = points; }
 		public static void Type (string text) { GUI.typed += text; }
 
-		// Loads a scene as the engine does: the objects that build makes get their fields set first, then Awake.
+		static void DestroyDoomed ()
+		{
+			foreach (Object o in doomed.ToList ()) DestroyNow (o);
+			doomed.Clear ();
+		}
+
+		// Loads a scene as the engine does: the objects that build makes get their fields set first, then Awake;
+		// what an Awake destroyed is gone before any Start runs.
 		public static void Load (Action build)
 		{
 			HashSet<GameObject> before = new HashSet<GameObject> (objects);
@@ -112,6 +118,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToList ())
 				if (!before.Contains (go) && go.activeInHierarchy)
 					foreach (Component c in go.components.ToList ()) Awaken (c);
+			DestroyDoomed ();
 		}
 
 		// Takes an object out of the scene and keeps it as an asset, as a prefab is kept: not run, not found, not unloaded.
