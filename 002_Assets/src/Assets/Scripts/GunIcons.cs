@@ -170,12 +170,12 @@ public class GunIcons : MonoBehaviour
 		if(Application.loadedLevelName=="pronePositionLevel")
 		{
 			Camera.main.GetComponent<pronePositionLevel>().reloadTime=1.5f;
-			Camera.main.GetComponent<pronePositionLevel>().shootingType=1;
+			Camera.main.GetComponent<pronePositionLevel>().shootingType=GunType.Machinegun;
 		}
 		else
 		{
 			Camera.main.GetComponent<standPositionLevel>().reloadTime=1.5f;
-			Camera.main.GetComponent<standPositionLevel>().shootingType=1;
+			Camera.main.GetComponent<standPositionLevel>().shootingType=GunType.Machinegun;
 		}
 	}
 	private void SelectMachinegun()
@@ -186,12 +186,12 @@ public class GunIcons : MonoBehaviour
 		if(Application.loadedLevelName=="pronePositionLevel")
 		{
 			Camera.main.GetComponent<pronePositionLevel>().reloadTime=0f;
-			Camera.main.GetComponent<pronePositionLevel>().shootingType=1;
+			Camera.main.GetComponent<pronePositionLevel>().shootingType=GunType.Machinegun;
 		}
 		else
 		{
 			Camera.main.GetComponent<standPositionLevel>().reloadTime=0f;
-			Camera.main.GetComponent<standPositionLevel>().shootingType=1;
+			Camera.main.GetComponent<standPositionLevel>().shootingType=GunType.Machinegun;
 		}
 	}
 	private void SelectShotgun()
@@ -202,12 +202,12 @@ public class GunIcons : MonoBehaviour
 		if(Application.loadedLevelName=="pronePositionLevel")
 		{
 			Camera.main.GetComponent<pronePositionLevel>().reloadTime=1.5f;
-			Camera.main.GetComponent<pronePositionLevel>().shootingType=2;
+			Camera.main.GetComponent<pronePositionLevel>().shootingType=GunType.Shotgun;
 		}
 		else
 		{
 			Camera.main.GetComponent<standPositionLevel>().reloadTime=1.5f;
-			Camera.main.GetComponent<standPositionLevel>().shootingType=2;
+			Camera.main.GetComponent<standPositionLevel>().shootingType=GunType.Shotgun;
 		}
 	}
 	

@@ -43,7 +43,7 @@ public class pronePositionLevel : MonoBehaviour {
 	private string Coin4Cost;
 	private string Coin5Cost;
 
-	public int shootingType = 1;
+	public int shootingType = GunType.Machinegun;
 
     //Job for rank bonus
 	int RankBonus(int bundle)
@@ -74,11 +74,11 @@ public class pronePositionLevel : MonoBehaviour {
 		switch(select)
 		{
 		case 0: Camera.main.GetComponent<pronePositionLevel>().reloadTime = 1.5f;
-				Camera.main.GetComponent<pronePositionLevel>().shootingType = 1; break;
+				Camera.main.GetComponent<pronePositionLevel>().shootingType = GunType.Machinegun; break;
 		case 1: Camera.main.GetComponent<pronePositionLevel>().reloadTime = 0f;
-			    Camera.main.GetComponent<pronePositionLevel>().shootingType = 1; break;
+			    Camera.main.GetComponent<pronePositionLevel>().shootingType = GunType.Machinegun; break;
 		case 2: Camera.main.GetComponent<pronePositionLevel>().reloadTime = 1.5f;
-			    Camera.main.GetComponent<pronePositionLevel>().shootingType = 2; break;
+			    Camera.main.GetComponent<pronePositionLevel>().shootingType = GunType.Shotgun; break;
 		}
 
 		//Buy more ammo button content

@@ -120,7 +120,7 @@ public class raycastShoot : MonoBehaviour
 		{
 
 				// yhden osuman laukaus
-				if (shootingType == 1) {
+				if (shootingType == GunType.Machinegun) {
 				
 						RaycastHit hit = new RaycastHit ();
 

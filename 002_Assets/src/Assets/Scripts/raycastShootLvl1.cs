@@ -102,7 +102,7 @@ public class raycastShootLvl1 : MonoBehaviour {
 	public bool shootRay(int shootingType){
 	
 		
-		if(shootingType==1){
+		if(shootingType==GunType.Machinegun){
 			RaycastHit hit = new RaycastHit();
 			
 			Physics.Raycast(transform.position, Vector3.forward*900, out hit);

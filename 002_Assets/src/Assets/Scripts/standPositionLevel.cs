@@ -61,7 +61,7 @@ public class standPositionLevel : MonoBehaviour {
 	private int rankBonus5;
 
 	public TextMesh UserCoins;
-	public int shootingType = 1;
+	public int shootingType = GunType.Machinegun;
 
 	private int RankBonus(int bundle){
 		
@@ -102,15 +102,15 @@ public class standPositionLevel : MonoBehaviour {
 		switch(gunType){
 		case 0://revolver
 			Camera.main.GetComponent<standPositionLevel>().reloadTime = 1.5f;
-			Camera.main.GetComponent<standPositionLevel>().shootingType = 1;
+			Camera.main.GetComponent<standPositionLevel>().shootingType = GunType.Machinegun;
 			break;
 		case 1://machinegun
 			Camera.main.GetComponent<standPositionLevel>().reloadTime = 0f;
-			Camera.main.GetComponent<standPositionLevel>().shootingType = 1;
+			Camera.main.GetComponent<standPositionLevel>().shootingType = GunType.Machinegun;
 			break;
 		case 2://shotgun
 			Camera.main.GetComponent<standPositionLevel>().reloadTime = 1.5f;
-			Camera.main.GetComponent<standPositionLevel>().shootingType = 2;
+			Camera.main.GetComponent<standPositionLevel>().shootingType = GunType.Shotgun;
 			break;
 		default:
 			break;
