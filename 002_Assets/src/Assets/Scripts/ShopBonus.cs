@@ -19,13 +19,13 @@ public class ShopBonus : MonoBehaviour
 	}
 
 		private int RankBonus(int bundle){
-			int pistolCompensationMultiplier = 1 + PlayerPrefs.GetInt("mediumLevel") + PlayerPrefs.GetInt("proLevel") + PlayerPrefs.GetInt("proplusLevel") + PlayerPrefs.GetInt("masterLevel");
+			int multiplier = 1 + PlayerPrefs.GetInt("mediumLevel") + PlayerPrefs.GetInt("proLevel") + PlayerPrefs.GetInt("proplusLevel") + PlayerPrefs.GetInt("masterLevel");
 			switch(bundle){
-				case 1: return 60 * pistolCompensationMultiplier;
-				case 2: return 120 * pistolCompensationMultiplier;
-				case 3: return 200 * pistolCompensationMultiplier;
-				case 4: return 600 * pistolCompensationMultiplier;
-				case 5: return 1200 * pistolCompensationMultiplier;
+				case 1: return 60 * multiplier;
+				case 2: return 120 * multiplier;
+				case 3: return 200 * multiplier;
+				case 4: return 600 * multiplier;
+				case 5: return 1200 * multiplier;
 			}
 			return 0;
 		}

@@ -125,9 +125,9 @@ public class resultButtonController : MonoBehaviour {
 			
 			
 			//hita animoi napin
-			GameObject buttonBgRetryLevel = transform.Find("bg").gameObject;
+			GameObject buttonBg = transform.Find("bg").gameObject;
 			Material buttonPressed = Resources.Load("ButtonbgSteelPressed",typeof(Material)) as Material;
-			buttonBgRetryLevel.GetComponent<MeshRenderer>().material = buttonPressed;
+			buttonBg.GetComponent<MeshRenderer>().material = buttonPressed;
 			
 			
 			
@@ -148,9 +148,9 @@ public class resultButtonController : MonoBehaviour {
 			
 			
 			//hita animoi napin
-			GameObject buttonBgRetryLevel = transform.Find("bg").gameObject;
+			GameObject buttonBg = transform.Find("bg").gameObject;
 			Material buttonPressed = Resources.Load("ButtonbgSteelPressed",typeof(Material)) as Material;
-			buttonBgRetryLevel.GetComponent<MeshRenderer>().material = buttonPressed;
+			buttonBg.GetComponent<MeshRenderer>().material = buttonPressed;
 			
 			
 			
@@ -171,9 +171,9 @@ public class resultButtonController : MonoBehaviour {
 			
 			
 			//hita animoi napin
-			GameObject buttonBgRetryLevel = transform.Find("bg").gameObject;
+			GameObject buttonBg = transform.Find("bg").gameObject;
 			Material buttonPressed = Resources.Load("ButtonbgSteelPressed",typeof(Material)) as Material;
-			buttonBgRetryLevel.GetComponent<MeshRenderer>().material = buttonPressed;
+			buttonBg.GetComponent<MeshRenderer>().material = buttonPressed;
 			
 			
 			
@@ -194,9 +194,9 @@ public class resultButtonController : MonoBehaviour {
 			
 			
 			//hita animoi napin
-			GameObject buttonBgRetryLevel = transform.Find("bg").gameObject;
+			GameObject buttonBg = transform.Find("bg").gameObject;
 			Material buttonPressed = Resources.Load("ButtonbgSteelPressed",typeof(Material)) as Material;
-			buttonBgRetryLevel.GetComponent<MeshRenderer>().material = buttonPressed;
+			buttonBg.GetComponent<MeshRenderer>().material = buttonPressed;
 			
 			
 			
@@ -217,9 +217,9 @@ public class resultButtonController : MonoBehaviour {
 			
 			
 			//hita animoi napin
-			GameObject buttonBgRetryLevel = transform.Find("bg").gameObject;
+			GameObject buttonBg = transform.Find("bg").gameObject;
 			Material buttonPressed = Resources.Load("ButtonbgSteelPressed",typeof(Material)) as Material;
-			buttonBgRetryLevel.GetComponent<MeshRenderer>().material = buttonPressed;
+			buttonBg.GetComponent<MeshRenderer>().material = buttonPressed;
 			
 			
 			
@@ -239,24 +239,24 @@ public class resultButtonController : MonoBehaviour {
 		
 		
 		if(name == "lock medium"){ //Difficulty locks
-			GameObject pwnel = GameObject.Find("Difficulty buttons");
-			pwnel.GetComponent<DifficultyLock>().showPopup = true;
-			pwnel.GetComponent<DifficultyLock>().PopUpText.text =  Locale.GetStringByKey("MEDIUMLOCK");
+			GameObject panel = GameObject.Find("Difficulty buttons");
+			panel.GetComponent<DifficultyLock>().showPopup = true;
+			panel.GetComponent<DifficultyLock>().PopUpText.text =  Locale.GetStringByKey("MEDIUMLOCK");
 		}
 		if(name == "lock pro"){
-			GameObject pwnel = GameObject.Find("Difficulty buttons");
-			pwnel.GetComponent<DifficultyLock>().showPopup = true;
-			pwnel.GetComponent<DifficultyLock>().PopUpText.text =  Locale.GetStringByKey("PROLOCK");
+			GameObject panel = GameObject.Find("Difficulty buttons");
+			panel.GetComponent<DifficultyLock>().showPopup = true;
+			panel.GetComponent<DifficultyLock>().PopUpText.text =  Locale.GetStringByKey("PROLOCK");
 		}
 		if(name == "lock proplus"){
-			GameObject pwnel = GameObject.Find("Difficulty buttons");
-			pwnel.GetComponent<DifficultyLock>().showPopup = true;
-			pwnel.GetComponent<DifficultyLock>().PopUpText.text =  Locale.GetStringByKey("PROPLUSLOCK");
+			GameObject panel = GameObject.Find("Difficulty buttons");
+			panel.GetComponent<DifficultyLock>().showPopup = true;
+			panel.GetComponent<DifficultyLock>().PopUpText.text =  Locale.GetStringByKey("PROPLUSLOCK");
 		}
 		if(name == "lock master"){
-			GameObject pwnel = GameObject.Find("Difficulty buttons");
-			pwnel.GetComponent<DifficultyLock>().showPopup = true;
-			pwnel.GetComponent<DifficultyLock>().PopUpText.text =  Locale.GetStringByKey("MASTERLOCK");
+			GameObject panel = GameObject.Find("Difficulty buttons");
+			panel.GetComponent<DifficultyLock>().showPopup = true;
+			panel.GetComponent<DifficultyLock>().PopUpText.text =  Locale.GetStringByKey("MASTERLOCK");
 		}
 		
 		if(name == "Ok"){		//close info panel in end result screen

@@ -100,7 +100,7 @@ public class standPositionLevel : MonoBehaviour {
 
 		int gunType = PlayerPrefs.GetInt("selectedGun");
 		switch(gunType){
-		case 0://revolver
+		case 0://rifle
 			Camera.main.GetComponent<standPositionLevel>().reloadTime = 1.5f;
 			Camera.main.GetComponent<standPositionLevel>().shootingType = GunType.Machinegun;
 			break;
