@@ -7,14 +7,13 @@ public class Hearthscript : MonoBehaviour
 	
 	void Update () 
 	{
-		heartmethod();
+		TogglePopup();
 	}
-	void heartmethod()
+	void TogglePopup()
 	{
 		if(Input.GetMouseButtonDown(0))
 		{
 			RaycastHit hit;
-			hit = new RaycastHit();
 			
 			Ray ray= Camera.main.ScreenPointToRay (Input.mousePosition);
 			if (GetComponent<Collider>().Raycast (ray, out hit, 100000000f))
