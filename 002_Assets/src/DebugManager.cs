@@ -38,7 +38,7 @@ public class DebugManager : MonoBehaviour {
 	
 	public void AutoResize(int screenWidth, int screenHeight) {
 
-Vector2 screenScale = new Vector2((float)Screen.width / (float)screenWidth, (float)Screen.height / (float)screenHeight);
+Vector2 screenScale = new Vector2((float)Screen.width / screenWidth, (float)Screen.height / screenHeight);
 GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, new Vector3(screenScale.x, screenScale.y, 1.0f));
 }
 	

@@ -48,8 +48,7 @@ public class ScrollableView : MonoBehaviour
 				boxCollider.center = new Vector2 (boxCollider.center.x, bounds.center.y - boxCollider.transform.position.y);
 
 
-				GameObject player = null;
-				player = GameObject.FindGameObjectWithTag ("Player");
+				GameObject player = GameObject.FindGameObjectWithTag ("Player");
 		if(resultMenu.instance.position > 5 && player != null){
 				test = transform.position.y + -player.transform.position.y; //reset
 				transform.position = new Vector3 (transform.position.x, test, transform.position.z);

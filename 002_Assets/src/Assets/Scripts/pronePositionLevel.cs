@@ -45,7 +45,6 @@ public class pronePositionLevel : MonoBehaviour {
 
 	public int shootingType = GunType.Machinegun;
 
-    //Job for rank bonus
 	int RankBonus(int bundle)
 	{
 		int boxMultiplier = 1 + PlayerPrefs.GetInt("mediumLevel") + PlayerPrefs.GetInt("proLevel") + PlayerPrefs.GetInt("proplusLevel") + PlayerPrefs.GetInt("masterLevel");

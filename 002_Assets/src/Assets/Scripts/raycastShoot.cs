@@ -305,21 +305,16 @@ public class raycastShoot : MonoBehaviour
 				bool hittedTarget = false;
 
 				bool hittedNextTarget = false;
-				RaycastHit infHit = new RaycastHit ();
-				RaycastHit hit1 = new RaycastHit ();
-				RaycastHit hit2 = new RaycastHit ();
-				RaycastHit hit3 = new RaycastHit ();
-				RaycastHit hit4 = new RaycastHit ();
-				RaycastHit[] infHits = { infHit, hit1, hit2, hit3, hit4 };
+				RaycastHit[] hits = new RaycastHit[5];
 
 				for (int i = 0; i < 5; i++) {
 						float randomX = Random.Range (-2.6f, 2.6f);
 						float randomNum = Random.Range (-3f, 3f);
-						Physics.Raycast (new Vector3 (hitPos.x + randomX, hitPos.y + randomNum, hitPos.z), Vector3.forward * 900, out infHits [i]);
+						Physics.Raycast (new Vector3 (hitPos.x + randomX, hitPos.y + randomNum, hitPos.z), Vector3.forward * 900, out hits [i]);
 						print ("random1:" + randomX + "  random2: " + randomNum);
-						if (infHits [i].collider != null) {
-								if (infHits [i].collider.name != "BackCollider") {
-										GameObject hole = Instantiate (bulletHole, infHits [i].point, (bulletHole.transform.rotation)) as GameObject;
+						if (hits [i].collider != null) {
+								if (hits [i].collider.name != "BackCollider") {
+										GameObject hole = Instantiate (bulletHole, hits [i].point, (bulletHole.transform.rotation)) as GameObject;
 										hole.transform.position = new Vector3 (hole.transform.position.x, hole.transform.position.y, bullethitz.transform.position.z);
 								}
 
@@ -327,14 +322,14 @@ public class raycastShoot : MonoBehaviour
 
 
 				
-				if (infHits[i].collider.tag == tagCheck) {
+				if (hits[i].collider.tag == tagCheck) {
 
-																if (infHits [i].collider.name == "Target" + (Counter.roundHits + 1)) {
+																if (hits [i].collider.name == "Target" + (Counter.roundHits + 1)) {
 
 					
 						if (!hittedTarget) {
 
-							infHits [i].collider.GetComponent<Animator> ().Play ("makuu");
+							hits [i].collider.GetComponent<Animator> ().Play ("makuu");
 
 													int points = CalculatePoints ();
 													Counter.UpdateCoins (points);
@@ -372,7 +367,7 @@ public class raycastShoot : MonoBehaviour
 													
 											hittedTarget = true;
 						}
-										Debug.Log ("Raycast hit object " + infHits [i].transform.name);
+										Debug.Log ("Raycast hit object " + hits [i].transform.name);
 										recoil ();
 
 										playAudio1 ();
@@ -381,7 +376,7 @@ public class raycastShoot : MonoBehaviour
 								
 								} else {
 
-					if( infHits[i].collider.name == "Target" + Counter.roundHits )
+					if( hits[i].collider.name == "Target" + Counter.roundHits )
 					{
 						recoil ();
 		
@@ -391,14 +386,14 @@ public class raycastShoot : MonoBehaviour
 
 					}
 
-					if (infHits[i].collider.name == "Target" + (Counter.roundHits + 2)) {
+					if (hits[i].collider.name == "Target" + (Counter.roundHits + 2)) {
 						
 						print ("Hitted next target");
 						
 						if(!nextTargetHitted)
 						{
 							hittedNextTarget = true;
-							infHits[i].collider.GetComponent<Animator> ().Play ("makuu");
+							hits[i].collider.GetComponent<Animator> ().Play ("makuu");
 
 							int points = CalculatePoints ();
 							Counter.UpdateCoins (points);
@@ -426,11 +421,11 @@ public class raycastShoot : MonoBehaviour
 				
 				playAudio2 ();
 				
-					Debug.Log ("Raycast hit object " + infHits [i].transform.name);
+					Debug.Log ("Raycast hit object " + hits [i].transform.name);
 					Debug.Log ("ei osu");
 				}
 				}
-					if(infHits[i].collider == null){
+					if(hits[i].collider == null){
 						recoil ();
 						
 						Debug.Log ("Osu tyhjään");
