@@ -94,11 +94,11 @@ public static class Scenes
 		Engine.Frame ();
 	}
 
-	// Clicks the text field drawn at a world point, as the scripts place it, and types into it.
+	// Clicks the text field whose top left corner the scripts draw at a world point, and types into it.
 	public static void Type (Vector2 fieldWorldPoint, string text)
 	{
 		Vector3 field = Camera.main.WorldToScreenPoint (fieldWorldPoint);
-		Engine.Click (field.x + 10, Screen.height - field.y - 10);
+		Engine.Click (field.x + 10, field.y - 10);
 		Engine.Frame ();
 		Engine.Type (text);
 		Engine.Frame ();

@@ -35,7 +35,7 @@ public class NameChanger : MonoBehaviour
 
 				Vector2 textPoint = Camera.main.WorldToScreenPoint (getCameraPos);
 				GUI.SetNextControlName ("NAME");
-				stringToEdit = GUI.TextField (new Rect (textPoint.x, textPoint.y, Screen.width / 2.5f, Screen.width / 20), stringToEdit, 23);
+				stringToEdit = GUI.TextField (new Rect (textPoint.x, Screen.height - textPoint.y, Screen.width / 2.5f, Screen.width / 20), stringToEdit, 23);
 
 				if (Event.current.type == EventType.repaint && GUI.GetNameOfFocusedControl () == "NAME") {
 						nameInvalidNotifier.gameObject.SetActive (false);

@@ -48,10 +48,10 @@ public class NamePrompt : MonoBehaviour
 				Vector2 testTextPointPhone = Camera.main.WorldToScreenPoint (getCameraPosPhone);
 
 				GUI.SetNextControlName ("PLAYERNAME");
-				stringToEdit = GUI.TextField (new Rect (textPoint.x, textPoint.y, Screen.width / 2.5f, Screen.width / 20), stringToEdit, 15);
+				stringToEdit = GUI.TextField (new Rect (textPoint.x, Screen.height - textPoint.y, Screen.width / 2.5f, Screen.width / 20), stringToEdit, 15);
 		
 				GUI.SetNextControlName ("PLAYERPHONE");
-				stringToEditPhone = GUI.TextField (new Rect (testTextPointPhone.x, testTextPointPhone.y, Screen.width / 2.5f, Screen.width / 20), stringToEditPhone, 15);
+				stringToEditPhone = GUI.TextField (new Rect (testTextPointPhone.x, Screen.height - testTextPointPhone.y, Screen.width / 2.5f, Screen.width / 20), stringToEditPhone, 15);
 
 
 				if (Event.current.type == EventType.repaint) {

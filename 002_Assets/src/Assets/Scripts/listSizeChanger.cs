@@ -46,7 +46,7 @@ public class listSizeChanger : MonoBehaviour
         Vector2 targetScreenCoordinates = (Vector2)Camera.main.WorldToScreenPoint(roundedTargetPosition);
 
         GUI.SetNextControlName("SIZE");
-        stringToEdit = GUI.TextField(new Rect(targetScreenCoordinates.x,targetScreenCoordinates.y, Screen.width / 10.5f, (Screen.width / 20)), stringToEdit, 23);
+        stringToEdit = GUI.TextField(new Rect(targetScreenCoordinates.x,Screen.height - targetScreenCoordinates.y, Screen.width / 10.5f, (Screen.width / 20)), stringToEdit, 23);
         if (Event.current.type == EventType.Repaint && GUI.GetNameOfFocusedControl() == "SIZE")
         {
             ErrorText.gameObject.SetActive(false);

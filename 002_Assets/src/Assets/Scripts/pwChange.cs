@@ -33,9 +33,9 @@ public class pwChange : MonoBehaviour {
 		Vector2 guiPositionAgain = Camera.main.WorldToScreenPoint(worldPositionAgain);
 
 		GUI.SetNextControlName("PW");
-		stringToEdit = GUI.PasswordField(new Rect(guiPosition.x,guiPosition.y,Screen.width /2.5f, Screen.width/20),stringToEdit,"*"[0],23);
+		stringToEdit = GUI.PasswordField(new Rect(guiPosition.x,Screen.height - guiPosition.y,Screen.width /2.5f, Screen.width/20),stringToEdit,"*"[0],23);
 		GUI.SetNextControlName("PWAgain");
-		stringToEditAgain = GUI.PasswordField(new Rect(guiPositionAgain.x,guiPositionAgain.y,Screen.width /2.5f, Screen.width/20),stringToEditAgain,"*"[0],23);
+		stringToEditAgain = GUI.PasswordField(new Rect(guiPositionAgain.x,Screen.height - guiPositionAgain.y,Screen.width /2.5f, Screen.width/20),stringToEditAgain,"*"[0],23);
 
 		if(Event.current.type == EventType.Repaint)
 		{

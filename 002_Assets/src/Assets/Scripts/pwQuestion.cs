@@ -32,7 +32,7 @@ public class pwQuestion : MonoBehaviour {
 		Vector2 guiPosition = Camera.main.WorldToScreenPoint(worldPosition);
 
 		GUI.SetNextControlName("PW");
-		stringToEdit = GUI.PasswordField(new Rect(guiPosition.x,guiPosition.y,Screen.width /2.5f, Screen.width/20),stringToEdit,"*"[0],23);
+		stringToEdit = GUI.PasswordField(new Rect(guiPosition.x,Screen.height - guiPosition.y,Screen.width /2.5f, Screen.width/20),stringToEdit,"*"[0],23);
 
 		if(Event.current.type == EventType.Repaint)
 		{
