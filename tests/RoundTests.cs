@@ -381,6 +381,7 @@ public class RoundTests : GameTest
 		PlayerPrefs.SetInt ("DemoPlaying", 1);
 		Load ("demoPositionLevel");
 		raycastShootDemo shooter = null;
+		GameObject root = null, back = null;
 		Engine.Load (() => {
 			GameObject demoCamera = Scenes.MainCamera ();
 			demoPositionLevel demo = demoCamera.AddComponent<demoPositionLevel> ();
@@ -388,7 +389,7 @@ public class RoundTests : GameTest
 			demo.bulletSprites = new Sprite[6];
 			demo.shootingStage = new Texture2D[1];
 			demoCamera.AddComponent<DemoPlay> ();
-			GameObject root = Go ("Demo");
+			root = Go ("Demo");
 			for (int i = 0; i < 5; i++) {
 				targets [i] = Go ("Target" + (i + 1), root.transform, -4 + 2 * i, 0);
 				targets [i].tag = "target1";
@@ -396,7 +397,7 @@ public class RoundTests : GameTest
 				targets [i].AddComponent<Animator> ();
 			}
 			Go ("spawnPoint");
-			GameObject back = Go ("BackCollider", root.transform);
+			back = Go ("BackCollider", root.transform);
 			back.transform.position = new Vector3 (0, 0, 20);
 			back.AddComponent<BoxCollider> ().size = new Vector3 (100, 100, 1);
 			aim = Go ("Aim");
@@ -416,12 +417,18 @@ public class RoundTests : GameTest
 		for (int shot = 2; shot <= 5; shot++) {
 			Engine.Run (3);
 			Assert.Equal (targets [shot - 1].transform.position.x, aim.transform.position.x);
+			if (shot == 4)
+				targets [3].transform.position += new Vector3 (0, 5, 0);
 		}
-		Assert.Equal (4, Counter.score);
+		Assert.Equal (3, Counter.score);
+		Assert.Equal (1, Counter.faults);
 		targets [4].transform.position += new Vector3 (0, 5, 0);
+		back.transform.position += new Vector3 (0, 200, 0);
 		Engine.Run (1.2f);
 		Assert.Equal (5, Counter.shots);
 		Assert.Equal (1, Counter.faults);
+		// the five targets, the back, and a hole for each of the four shots that struck something
+		Assert.Equal (10, root.transform.childCount);
 		Assert.True (targets [0].GetComponent<Animator> ().GetBool ("proneUp"));
 		Assert.Equal (1, GameObject.Find ("iTween Camera Fade").layer / 5);
 		Engine.Run (5.2f);

@@ -71,9 +71,11 @@ public class raycastShootDemo : MonoBehaviour {
 		Physics.Raycast (transform.position, Vector3.forward * 900, out hit); 
 
 
-		GameObject hole = Instantiate (bulletHole, hit.point, (bulletHole.transform.rotation)) as GameObject;
-		hole.transform.parent = demoRoot;
-		hole.transform.position = new Vector3 (hole.transform.position.x, hole.transform.position.y, bullethitz.transform.position.z);
+		if (hit.collider != null) {
+			GameObject hole = Instantiate (bulletHole, hit.point, (bulletHole.transform.rotation)) as GameObject;
+			hole.transform.parent = demoRoot;
+			hole.transform.position = new Vector3 (hole.transform.position.x, hole.transform.position.y, bullethitz.transform.position.z);
+		}
 
 		if (hit.collider != null && hit.collider.GetComponent<Animator> ()) {
 						hit.collider.GetComponent<Animator> ().SetTrigger ("proneUp");
