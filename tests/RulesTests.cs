@@ -106,5 +106,6 @@ public class RulesTests : GameTest
 		});
 		Engine.Frame ();
 		Assert.Equal ("Taso 4", level.text);
+		Assert.Equal ("Osuma\nOhi\n", Locale.FixLineBreaks ("Osuma\\nOhi\\n"));
 	}
 }

@@ -78,7 +78,7 @@ public class Locale
 
     public static string FixLineBreaks(string text)
     {
-        for (int i = 0; i < text.Length - 2; i++)
+        for (int i = 0; i < text.Length - 1; i++)
         {
             if (text[i] == '\\' && text[i + 1] == 'n')
             {
