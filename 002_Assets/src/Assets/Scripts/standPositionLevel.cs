@@ -394,6 +394,12 @@ public class standPositionLevel : MonoBehaviour {
 					hideShootButton = false;
 					showOutOfCoin = false;
 				}
+				IAPManager store = Singleton<IAPManager>.Instance;
+				Coin1Cost = store.GetPrice (store.FindProduct (IAPManager.SKU_Item.Coin1));
+				Coin2Cost = store.GetPrice (store.FindProduct (IAPManager.SKU_Item.Coin2));
+				Coin3Cost = store.GetPrice (store.FindProduct (IAPManager.SKU_Item.Coin3));
+				Coin4Cost = store.GetPrice (store.FindProduct (IAPManager.SKU_Item.Coin4));
+				Coin5Cost = store.GetPrice (store.FindProduct (IAPManager.SKU_Item.Coin5));
 				GUI.contentColor = Color.black;
 				
 				GUI.Label (new Rect ( scrWidth/2 - 650, scrHeight/2 - 90, 500, 100),Coin1Cost);
